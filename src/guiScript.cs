@@ -313,12 +313,14 @@ public class guiScript : MonoBehaviour {
 		{
 			soundText.text = "TURN SOUND OFF";
 			_sound.isSoundOn = true;
+			PlayerPrefs.SetInt("isSoundOff", 0);
 			_sound.PlaySound(2);
 		}
 		else
 		{
 			soundText.text = "TURN SOUND ON";
 			_sound.isSoundOn = false;
+			PlayerPrefs.SetInt("isSoundOff", 1);
 		}
 	}
 
