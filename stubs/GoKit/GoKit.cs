@@ -27,7 +27,8 @@ public class GoTweenConfig
 	// Relative scales multiply the current scale: 1.05 grows it by a twentieth.
 	public GoTweenConfig scale (float endValue, bool isRelative = false)
 	{
-		localPosition (Vector3.one * endValue, isRelative);
+		end = Vector3.one * endValue;
+		this.isRelative = isRelative;
 		isScale = true;
 		return this;
 	}

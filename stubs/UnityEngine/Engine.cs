@@ -204,9 +204,9 @@ namespace UnityEngine
 					if ((a.transform.position - b.transform.position).magnitude > a.radius + b.radius)
 						contacts.Remove ((a, b));
 					else if (contacts.Add ((a, b))) {
-						foreach (var script in a.gameObject.components.OfType<MonoBehaviour> ().ToArray ())
+						foreach (var script in a.gameObject.components.OfType<MonoBehaviour> ())
 							Send (script, "OnTriggerEnter", b);
-						foreach (var script in b.gameObject.components.OfType<MonoBehaviour> ().ToArray ())
+						foreach (var script in b.gameObject.components.OfType<MonoBehaviour> ())
 							Send (script, "OnTriggerEnter", a);
 					}
 				}
