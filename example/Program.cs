@@ -211,8 +211,7 @@ public static class Scene
 	// A UI button: the public method of that name, on the script that has it.
 	static void Click (string name, string arg)
 	{
-		var script = buttons.First (b => b.GetType ().GetMethod (name) != null);
-		var method = script.GetType ().GetMethod (name);
+		var (script, method) = buttons.Select (b => (b, b.GetType ().GetMethod (name))).First (pair => pair.Item2 != null);
 		var parameters = method.GetParameters ().Select (p =>
 			p.ParameterType == typeof (GameObject) ? Engine.objects.First (o => o.name == arg)
 			: Convert.ChangeType (arg, p.ParameterType, CultureInfo.InvariantCulture)).ToArray ();
