@@ -278,6 +278,7 @@ public class guiScript : MonoBehaviour {
 	IEnumerator OpenFacebookPage()
 	{
 		isLooking = true;
+		leftApp = false;
 
 		Application.OpenURL ("fb://page/000000000000000"); 
 		yield return new WaitForSeconds(1f);
@@ -300,8 +301,8 @@ public class guiScript : MonoBehaviour {
 
 	void OnApplicationPause (bool pause)
 	{
-		// Fires on both pause and resume, so any pause since the last check counts as having left
-		// the app.
+		// Fires on both pause and resume, so any pause during the check counts as having left the
+		// app.
 		leftApp = true;
 	}
 

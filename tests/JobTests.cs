@@ -202,12 +202,14 @@ public class JobTests : Play
 	public void Links_open_the_store_the_games_the_privacy_page_and_facebook_with_its_web_fallback ()
 	{
 		var output = Launch ("click Click_Rate", "click Click_Game 0", "click Click_Game 6", "click Click_Game 7", "click Click_Game -1", "click Click_PrivacyPolicy",
-			"click Click_FB", "wait 1.1", "show", "click Click_FB", "pause", "resume", "wait 1.1", "show");
+			"click Click_FB", "wait 1.1", "show", "click Click_FB", "pause", "resume", "wait 1.1", "show",
+			"pause", "resume", "click Click_FB", "wait 1.1", "show");
 		Assert.Contains ("open market://details?id=com.example.arshooter\nsound: click\nopen market://details?id=com.example.rwc\n"
 			+ "sound: click\nopen market://details?id=com.example.arshooter\nsound: click\nsound: click\nsound: click\nopen http://studio.example/privacy-policy\n"
 			+ "sound: click\nopen fb://page/000000000000000\nopen https://www.facebook.com/examplestudio\n", output);
 		Assert.Contains ("\nopen fb://page/000000000000000\n", Shows (output) [0]);
 		Assert.DoesNotContain ("facebook.com", Shows (output) [0]);
+		Assert.Contains ("\nopen https://www.facebook.com/examplestudio\n", Shows (output) [1]);
 	}
 
 	[Fact]
