@@ -49,9 +49,11 @@ public class PhoneCamera : MonoBehaviour {
 		yield return new WaitForSeconds (5f);
 		if (backCam.videoVerticallyMirrored) {
 			Debug.Log ("Camera is vertically mirrored");
+			// The UV rect flips the picture once; a scale of -1 in y would flip it back and a half
+			// turn about y would mirror it sideways, so both stay plain.
 			background.uvRect = new Rect (0, 1, 1, -1);
-			background.rectTransform.localScale = new Vector3 (1, -1, 1);
-			rotY = 180f;
+			background.rectTransform.localScale = new Vector3 (1, 1, 1);
+			rotY = 0f;
 		}
 
 		camAvailable = true;

@@ -34,7 +34,7 @@ public class JobTests : Play
 		var mirrored = LaunchWith ("mirrored", "wait 4.9", "show", "wait 0.2", "show");
 		Assert.Contains ("aspect 0, angles (0, 0, 0), uvRect (0, 0, 1, 1)", Shows (mirrored) [0]);
 		Assert.Contains ("Camera is vertically mirrored", mirrored);
-		Assert.Contains ("aspect 0.5625, angles (0, 180, 270), uvRect (0, 1, 1, -1), scale (1, -1, 1)", Shows (mirrored) [1]);
+		Assert.Contains ("aspect 0.5625, angles (0, 0, 270), uvRect (0, 1, 1, -1), scale (1, 1, 1)", Shows (mirrored) [1]);
 	}
 
 	[Theory]
