@@ -369,6 +369,7 @@ public class guiScript : MonoBehaviour {
 		else
 		{
 			Debug.Log("No ad found");
+			pageAd.Destroy();
 			LoadPageAd();
 
 			_gameCont.Click_Reset();

@@ -151,7 +151,7 @@ public class JobTests : Play
 	{
 		InterstitialAd.failLoadsWith = "no fill";
 		var shows = Shows (Launch (Start, "tap", "wait 10", "show", "click Click_ShowAd", "show"));
-		Assert.Contains ("\nNo ad found\nAttempting to load Ad\ninterstitial YOUR_INTERSTITIAL_AD_UNIT_ID loads: request\nAd failed: no fill\n", shows [0]);
+		Assert.Contains ("\nNo ad found\ninterstitial destroyed\nAttempting to load Ad\ninterstitial YOUR_INTERSTITIAL_AD_UNIT_ID loads: request\nAd failed: no fill\n", shows [0]);
 		Assert.DoesNotContain ("interstitial shows", shows [0]);
 		Assert.Contains ("lives: 5", shows [1]);
 	}
