@@ -71,4 +71,10 @@ public class PhoneCamera : MonoBehaviour {
 			background.rectTransform.localEulerAngles = new Vector3 (0f, rotY, orient);
 		}
 	}
+
+	void OnDestroy () {
+		// Stops the device camera with the backdrop, so it doesn't keep running.
+		if (backCam != null)
+			backCam.Stop ();
+	}
 }

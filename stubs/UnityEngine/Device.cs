@@ -141,5 +141,6 @@ namespace UnityEngine
 		public int videoRotationAngle => device.rotationAngle;
 		public bool videoVerticallyMirrored => device.verticallyMirrored;
 		public void Play () => isPlaying = true;
+		public void Stop () => isPlaying = false;
 	}
 }
