@@ -479,6 +479,9 @@ public class inputScript : MonoBehaviour {
 			isReloading = true;
 			pigeonFill.fillAmount = 0;
 			_gui.MoveGameGUI (false);
+			// Ends the throw loop now, so a reset during its wait can't revive it next to the new
+			// round's loop.
+			StopAllCoroutines ();
 			StartCoroutine (FinalScores ());
 			endScreen.SetActive (true);
 

@@ -144,6 +144,9 @@ public class JobTests : Play
 		Assert.Contains ("\ninterstitial shows\nbanner shows\ninterstitial destroyed\nAttempting to load Ad\ninterstitial YOUR_INTERSTITIAL_AD_UNIT_ID loads: request\nAd loaded", shows [0]);
 		Assert.StartsWith ("gdprScreen_1, startTargets, title5\n", shows [1]);
 		Assert.Contains ("score: 0\nlives: 5, fill: 0.00", shows [1]);
+		var soon = Shows (Launch (Start, "tap", "wait 29.7", "show", "click Click_ShowAd", "wait 3", "show"));
+		Assert.Contains ("lives: 0", soon [0]);
+		Assert.Contains ("targets: 0", soon [1]);
 	}
 
 	[Fact]

@@ -51,6 +51,7 @@ namespace UnityEngine
 	{
 		internal bool started;
 		public Coroutine StartCoroutine (IEnumerator routine) => Engine.Run (this, routine);
+		public void StopAllCoroutines () => Engine.Stop (this);
 	}
 
 	public class GameObject : Object
@@ -154,6 +155,8 @@ namespace UnityEngine
 			coroutine.Step ();
 			return coroutine;
 		}
+
+		internal static void Stop (MonoBehaviour owner) => routines.FindAll (r => r.owner == owner).ForEach (r => r.done = true);
 
 		public static void Frame ()
 		{
