@@ -63,7 +63,7 @@ public class PhoneCamera : MonoBehaviour {
 	void Update () {
 	
 		if (camAvailable) {
-			ratio = (float)backCam.width / (float)backCam.height;
+			ratio = (float)backCam.width / backCam.height;
 			fit.aspectRatio = ratio;
 
 			// The angle is negated so the image turns against the camera's reported rotation.

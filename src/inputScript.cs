@@ -508,7 +508,7 @@ public class inputScript : MonoBehaviour {
 
 		// The cast truncates. For example, 7 hits from 9 shots gives 77%, and finalScore is then
 		// 77 * 7 = 539.
-		hitPercentage = (int)(((float)score / (float)shotCount) * 100);
+		hitPercentage = (int)(((float)score / shotCount) * 100);
 		finalTexts [0].text = score.ToString ();
 		finalTexts [1].text = shotCount.ToString ();
 		finalTexts [2].text = hitPercentage.ToString () + "%";
