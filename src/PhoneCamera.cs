@@ -52,7 +52,7 @@ public class PhoneCamera : MonoBehaviour {
 			// The UV rect flips the picture once; a scale of -1 in y would flip it back and a half
 			// turn about y would mirror it sideways, so both stay plain.
 			background.uvRect = new Rect (0, 1, 1, -1);
-			background.rectTransform.localScale = new Vector3 (1, 1, 1);
+			background.rectTransform.localScale = Vector3.one;
 			rotY = 0f;
 		}
 
